@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class BackAndForthPlatform : MonoBehaviour {
+
+	public float leftBound;
+	public float rightBound;
+
+	public float speed;
+
+    void Start()
+    {
+        // A negative speed starts the platform moving left, then is stored as positive so the
+        // signs in Update hold. For example, -3 gives velocity -3 and speed 3.
+        if (speed < 0f)
+        {
+            rigidbody2D.velocity = new Vector3(speed, 0, 0);
+            speed = speed * -1f;
+        }
+        else
+        {
+            rigidbody2D.velocity = new Vector3(speed, 0, 0);
+        }
+	}
+	
+	void Update () {
+		
+		// The >= and <= tests keep the velocity pointing back inward for as long as the platform
+		// stays past a bound.
+		if (transform.position.x >= rightBound) {
+            // This snaps the player's x, not the platform's, onto the bound.
+            PlayerControl.instancePlayer.transform.position = new Vector3(rightBound,PlayerControl.instancePlayer.transform.position.y,PlayerControl.instancePlayer.transform.position.z);
+            rigidbody2D.velocity = new Vector3(-1f * speed, 0, 0);
+		}
+		else if (transform.position.x <= leftBound) {
+            PlayerControl.instancePlayer.transform.position = new Vector3(leftBound,PlayerControl.instancePlayer.transform.position.y,PlayerControl.instancePlayer.transform.position.z);
+            rigidbody2D.velocity = new Vector3(speed, 0, 0);
+		}
+	}
+}
