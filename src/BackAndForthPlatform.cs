@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BackAndForthPlatform : MonoBehaviour {
+public class BackAndForthPlatform : MovingPlatform {
 
 	public float leftBound;
 	public float rightBound;

@@ -170,6 +170,7 @@ public class GameControler : MonoBehaviour {
         ShowRuongVang();
 		LifeUI();
         ShowScores();
+        EscapeHandle();
     }
 	
 	void ShowScores() {

@@ -30,6 +30,7 @@ public class PlayerControllerStates : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		MoveKey();
 	}
 
 	/// <summary>
