@@ -500,7 +500,7 @@ public class GameTests {
 		Engine.Frames(2);
 		Assert.True(ray.hitBody);
 
-		Thing("Block", 0.5f, 3, true).GetComponent<BoxCollider2D>().isTrigger = false;
+		Thing("Block", 0.5f, 3);
 		Engine.Frames(1);
 		Assert.True(PlayerControllerStates.Instance.isCollisionRight);
 		Assert.Equal(1, Logged("Collision"));
