@@ -163,7 +163,7 @@ public static class Scenes {
 		foreach (float x in new[] { 13.5f, 18.5f })
 			Box(Make("HitCheck", x, 1, null, "HitCheck"), 0.2f, 2, true);
 
-		// The checkpoint's platform starts when the hero saves; its right bound is the Flag.
+		// The checkpoint's platform starts when the hero saves.
 		GameObject save = Box(Make("Save", 48, 1, null, "Save"), 1, 2, true);
 		Body(save, 0).isKinematic = true;
 		BackAndForthPlatform moving = save.AddComponent<BackAndForthPlatform>();

@@ -27,12 +27,11 @@ public class BackAndForthPlatform : MovingPlatform {
 		// The >= and <= tests keep the velocity pointing back inward for as long as the platform
 		// stays past a bound.
 		if (transform.position.x >= rightBound) {
-            // This snaps the player's x, not the platform's, onto the bound.
-            PlayerControl.instancePlayer.transform.position = new Vector3(rightBound,PlayerControl.instancePlayer.transform.position.y,PlayerControl.instancePlayer.transform.position.z);
+            transform.position = new Vector3(rightBound,transform.position.y,transform.position.z);
             rigidbody2D.velocity = new Vector3(-1f * speed, 0, 0);
 		}
 		else if (transform.position.x <= leftBound) {
-            PlayerControl.instancePlayer.transform.position = new Vector3(leftBound,PlayerControl.instancePlayer.transform.position.y,PlayerControl.instancePlayer.transform.position.z);
+            transform.position = new Vector3(leftBound,transform.position.y,transform.position.z);
             rigidbody2D.velocity = new Vector3(speed, 0, 0);
 		}
 	}

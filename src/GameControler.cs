@@ -416,9 +416,7 @@ public class GameControler : MonoBehaviour {
 		PlayerControl.life = 3;
 		coinsItem = 0 ; 
 		MadLevelManager.MadLevel.LoadNext();
-        int level = Application.loadedLevel;
 		checkMusicPlayGame = false;
-        AsyncOperation async = Application.LoadLevelAsync(level + 1);
 		PlayerPrefs.SetInt("Seasson" , Application.loadedLevel);
 		savePos = 5;
 		PlayerPrefs.SetInt("SavePos" , savePos );

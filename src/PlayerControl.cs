@@ -57,6 +57,7 @@ public class PlayerControl : MonoBehaviour
 		ray = GetComponent<RaycastPlayer>();
 
 		camera = GameObject.Find("Main Camera").GetComponent<CameraFollow>();
+		saveLevel = Application.loadedLevel;
 		// SavePos 5 restores the initial checkpoint. Setting Save to 4 means a later start only
 		// restores the PosPlayer checkpoint after a Save trigger sets 5 again.
 		if (PlayerPrefs.GetInt("SavePos") == 5)

@@ -128,17 +128,17 @@ public class GameTests {
 	public void CheckpointsStoreWhereTheHeroRestarts () {
 		GameObject hero = Level("Level1");
 		Engine.Frames(1);
-		Assert.Equal(2f, PlayerPrefs.GetFloat("InitX0"));
-		Assert.Equal(1f, PlayerPrefs.GetFloat("InitY0"));
+		Assert.Equal(2f, PlayerPrefs.GetFloat("InitX3"));
+		Assert.Equal(1f, PlayerPrefs.GetFloat("InitY3"));
 		Thing("Save1", 20, 1, true);
 		Put(hero, 20, 0.5f);
 		Engine.Frames(1);
-		Assert.Equal(20f, PlayerPrefs.GetFloat("PosPlayerX0"));
+		Assert.Equal(20f, PlayerPrefs.GetFloat("PosPlayerX3"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Save"));
 		Put(hero, 48, 0.5f);
 		Engine.Frames(1);
 		Assert.Equal(5, PlayerPrefs.GetInt("Save"));
-		Assert.Equal(48f, PlayerPrefs.GetFloat("PosPlayerX0"));
+		Assert.Equal(48f, PlayerPrefs.GetFloat("PosPlayerX3"));
 		Assert.True(GameObject.Find("Save").GetComponent<BackAndForthPlatform>().enabled);
 		hero.GetComponent<PlayerControl>().SetPosInit();
 		Assert.Equal(2f, hero.transform.position.x);
@@ -146,8 +146,8 @@ public class GameTests {
 
 	[Fact]
 	public void RestartPlacesTheHeroBySavePos () {
-		PlayerPrefs.SetFloat("InitX0", 2);
-		PlayerPrefs.SetFloat("PosPlayerX0", 48);
+		PlayerPrefs.SetFloat("InitX3", 2);
+		PlayerPrefs.SetFloat("PosPlayerX3", 48);
 		PlayerPrefs.SetInt("SavePos", 5);
 		Assert.Equal(2f, Level("Level1").transform.position.x);
 		Assert.Equal(4, PlayerPrefs.GetInt("Save"));
@@ -321,7 +321,8 @@ public class GameTests {
 		Put(save, 46, 1);
 		Engine.Frames(1);
 		Assert.Equal(2f, save.GetComponent<Rigidbody2D>().velocity.x);
-		Assert.Equal(47f, hero.transform.position.x);
+		Assert.Equal(47f, save.transform.position.x);
+		Assert.True(hero.transform.position.x < 1);
 	}
 
 	[Fact]
