@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test for each job of the game's scripts (shared/jobs.md), then the rules the jobs rest on,
+/// One test for each job of the game's scripts, then the rules the jobs rest on,
 /// played through the example's scenes with the engine stand-in.
 /// </summary>
 public class GameTests {
