@@ -178,10 +178,10 @@ public class GameControler : MonoBehaviour {
 		
 		// Build index minus 2 is shown as the level number: index 5 gives "03" and index 12 gives
 		// "10".
-		float a = level-2;
-		labelLevel.text = "0" + a;
-		if(a == 10){
-			labelLevel.text = "" + a;
+		float levelNumber = level-2;
+		labelLevel.text = "0" + levelNumber;
+		if(levelNumber == 10){
+			labelLevel.text = "" + levelNumber;
 		}
 		coinsLabel.text = "" + coinsItem;
 		bulletLabel.text = "" + bulletItem;
@@ -365,10 +365,8 @@ public class GameControler : MonoBehaviour {
 		minusScoreTotal = scoresTotal - PlayerPrefs.GetFloat("ScoresPlay" + level);
 		if(minusScoreTotal > 0) {
 			PlayerPrefs.SetFloat("ScoresPlay" + level, scoresTotal);
-			float a = PlayerPrefs.GetFloat("ScoreTotalLevel") + minusScoreTotal;
-			
 			// Xuat diem season
-			PlayerPrefs.SetFloat("ScoreTotalLevel", a);
+			PlayerPrefs.SetFloat("ScoreTotalLevel", PlayerPrefs.GetFloat("ScoreTotalLevel") + minusScoreTotal);
 		}
 		
 	}
@@ -378,10 +376,8 @@ public class GameControler : MonoBehaviour {
 		minusStar = starCount - PlayerPrefs.GetFloat("StarLevel" + level);
 		if(minusStar > 0){
 			PlayerPrefs.SetFloat("StarLevel" + level , starCount);
-			float a = PlayerPrefs.GetFloat("StarWorld") + minusStar ;
-			
 			// Ngoi sao Season
-			PlayerPrefs.SetFloat("StarWorld", a);
+			PlayerPrefs.SetFloat("StarWorld", PlayerPrefs.GetFloat("StarWorld") + minusStar);
 		}
 	}
 	

@@ -26,35 +26,34 @@ public class ScoresLeaderboard : MonoBehaviour {
 	{
 		tempScores = PlayerPrefs.GetFloat("ScoreTotalLevel");
 		// The cast truncates, so 1234.9 becomes 1234.
-		long temp = (long)tempScores;
-		GooglePlay.addScoreLeaderBoard(temp);
+		GooglePlay.addScoreLeaderBoard((long)tempScores);
 		Unlock_Achievements();
 	}
 	void Unlock_Achievements()
 	{
-		float temp = PlayerPrefs.GetFloat("ScoreTotalLevel");
+		float scoreTotal = PlayerPrefs.GetFloat("ScoreTotalLevel");
 		
 		
 		// Bands exclude the lower bound and include the upper one. A score of exactly 1000 unlocks
 		// nothing, and 12000 unlocks only cap3.
-		if(temp > 1000 && temp <= 5000 )
+		if(scoreTotal > 1000 && scoreTotal <= 5000 )
 		{
 			GooglePlay.unlockAchievements(GooglePlay.cap1);
 		}
-		if(temp > 5000 && temp <= 10000)
+		if(scoreTotal > 5000 && scoreTotal <= 10000)
 		{
 			GooglePlay.unlockAchievements (GooglePlay.cap2);
 		}
-		if(temp > 10000 && temp <= 15000)
+		if(scoreTotal > 10000 && scoreTotal <= 15000)
 		{
 			GooglePlay.unlockAchievements(GooglePlay.cap3);
 		}
 		
-		if(temp > 15000 && temp <= 20000)
+		if(scoreTotal > 15000 && scoreTotal <= 20000)
 		{
 			GooglePlay.unlockAchievements(GooglePlay.cap4);
 		}
-		if(temp > 20000)
+		if(scoreTotal > 20000)
 		{
 			GooglePlay.unlockAchievements(GooglePlay.cap5);
 		}
