@@ -8,7 +8,7 @@ public class Enemy1 : MonoBehaviour {
     /// <summary>
     /// Each enemy overwrites this in Start, so it refers to the last one started.
     /// </summary>
-    public static Enemy1 instacneEnemy;
+    public static Enemy1 instanceEnemy;
     public Animator anim;
     public GameObject left;
     public GameObject right;
@@ -23,7 +23,7 @@ public class Enemy1 : MonoBehaviour {
     public int typeMonster;
     void Start()
     {
-        instacneEnemy = this;
+        instanceEnemy = this;
         anim = GetComponent<Animator>();
         Physics2D.IgnoreLayerCollision(14, 14);
         Physics2D.IgnoreLayerCollision(14, 16);
@@ -70,8 +70,8 @@ public class Enemy1 : MonoBehaviour {
     }
      void DelayIsTrigger()
     {
-        Collider2D[] i = GetComponents<Collider2D>();
-        foreach (Collider2D col in i)
+        Collider2D[] colliders = GetComponents<Collider2D>();
+        foreach (Collider2D col in colliders)
         {
             col.isTrigger = true;
         }
@@ -105,8 +105,8 @@ public class Enemy1 : MonoBehaviour {
                     anim.SetTrigger("Die");
                     Invoke("DelayDestroy", 2f);
                     LineCastMonster.linecastInstance.checkShoot=false;
-                    Collider2D[] mybo = GetComponents<Collider2D>();
-                    foreach (Collider2D box in mybo)
+                    Collider2D[] colliders = GetComponents<Collider2D>();
+                    foreach (Collider2D box in colliders)
                     {
                         box.enabled = false;
                     }
@@ -155,8 +155,8 @@ public class Enemy1 : MonoBehaviour {
             {
                 anim.SetTrigger("Die");
                 Invoke("DelayDestroy", 2f);
-                Collider2D[] mybo = GetComponents<Collider2D>();
-                foreach (Collider2D box in mybo)
+                Collider2D[] colliders = GetComponents<Collider2D>();
+                foreach (Collider2D box in colliders)
                 {
                     box.enabled = false;
                 }
